@@ -68,8 +68,8 @@ namespace BepInEx.Configuration {
                 }
             }
             Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.AppendAllText(path, (lines.Contains(header) ? "" : header + "\n")
-                + "## " + description + "\n" + key + " = " + defaultValue + "\n");
+            File.WriteAllLines(path, lines.Append((lines.Contains(header) ? "" : header + "\n")
+                + "## " + description + "\n" + key + " = " + defaultValue));
             return new ConfigEntry<T> { Value = defaultValue };
         }
     }
