@@ -16,13 +16,13 @@ namespace LeafModel {
             // The resource name is namespace plus file name, such as "LeafModel.leafbundle", so
             // renaming the namespace changes it.
             string resource = typeof(Assets).Namespace + "." + BundleName;
-            using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resource)) {
-                if (stream == null) {
-                    Plugin.Log.LogError("Embedded asset bundle '" + resource + "' not found");
-                    return;
-                }
-                MainAssetBundle = AssetBundle.LoadFromStream(stream);
+            Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resource);
+            if (stream == null) {
+                Plugin.Log.LogError("Embedded asset bundle '" + resource + "' not found");
+                return;
             }
+            // Kept open: the bundle reads from it while loaded.
+            MainAssetBundle = AssetBundle.LoadFromStream(stream);
 
             if (MainAssetBundle == null) {
                 Plugin.Log.LogError("Failed to load the Leaf asset bundle");

@@ -46,23 +46,21 @@ namespace UnityEngine {
         public float GetFloat(int id) => parameters.TryGetValue(id, out float value) ? value : 0f;
     }
 
-    /// Reads a text placeholder: a line per asset, its name and, if it has an animator, its controller.
+    /// Reads a text placeholder, as the engine does, from the open stream at each load: a line per
+    /// asset, its name and, if it has an animator, its controller.
     public class AssetBundle {
-        private readonly Dictionary<string, string> controllers = new Dictionary<string, string>();
+        private Stream stream;
 
-        public static AssetBundle LoadFromStream(Stream stream) {
-            AssetBundle bundle = new AssetBundle();
-            foreach (string line in new StreamReader(stream).ReadToEnd().Split('\n')) {
-                string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-                if (words.Length > 0) bundle.controllers[words[0]] = words.ElementAtOrDefault(1);
-            }
-            return bundle.controllers.Count > 0 ? bundle : null;
-        }
+        public static AssetBundle LoadFromStream(Stream stream) => stream.Length > 0 ? new AssetBundle { stream = stream } : null;
 
         public T LoadAsset<T>(string name) where T : GameObject {
-            if (!controllers.TryGetValue(name, out string controller)) return null;
+            stream.Position = 0;
+            string[] words = new StreamReader(stream).ReadToEnd().Split('\n')
+                .Select(line => line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries))
+                .FirstOrDefault(line => line.ElementAtOrDefault(0) == name);
+            if (words == null) return null;
             GameObject model = new GameObject();
-            if (controller != null) {
+            if (words.Length > 1) {
                 model.AddComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController();
             }
             return (T)model;
