@@ -57,7 +57,7 @@ namespace UnityEngine {
             stream.Position = 0;
             string[] words = new StreamReader(stream).ReadToEnd().Split('\n')
                 .Select(line => line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries))
-                .FirstOrDefault(line => line.ElementAtOrDefault(0) == name);
+                .FirstOrDefault(entry => entry.ElementAtOrDefault(0) == name);
             if (words == null) return null;
             GameObject model = new GameObject();
             if (words.Length > 1) {
